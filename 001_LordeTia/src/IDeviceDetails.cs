@@ -1,0 +1,10 @@
+namespace LordeTia
+{
+    /// <summary>
+    /// Gives a device identifier for each platform.
+    /// </summary>
+    public interface IDeviceDetails
+    {
+        string GetDeviceID();
+    }
+}

@@ -1,0 +1,10 @@
+namespace LordeTia
+{
+    /// <summary>
+    /// Load only products skip the dump step.
+    /// </summary>
+    public enum ProductTypeEnum
+    {
+        LOADONLY, LOADANDDUMP
+    }
+}

@@ -1,0 +1,19 @@
+using Android.Telephony;
+using Xamarin.Forms;
+namespace LordeTia.Droid
+{
+    public class DeviceDetails : IDeviceDetails
+    {
+        #region IDeviceDetails implementation
+        /// <summary>
+        /// TelephonyManager.DeviceId can be null when the device reports no identifier.
+        /// </summary>
+        public string GetDeviceID()
+        {
+            TelephonyManager telephonyManager = (TelephonyManager)Xamarin.Forms.Forms.Context.GetSystemService(Android.App.Activity.TelephonyService);
+            return telephonyManager.DeviceId;
+        }
+        #endregion
+    }
+
+}
