@@ -96,12 +96,14 @@ namespace LordeTia
 
         protected override void OnSleep()
         {
+            onAppEnteredBackground?.Invoke(this, EventArgs.Empty);
 
 
         }
 
         protected override void OnResume()
         {
+            onAppEnteredForeground?.Invoke(this, EventArgs.Empty);
         }
 
         void CheckDateMismatch()

@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using LordeTia.Exceptions;
 using LordeTia.Language;
 
 namespace LordeTia

@@ -98,7 +98,7 @@ namespace LordeTia
 				{
 					CancelProcessing();
 				}
-				else if (module is ResponseUnsuccesfulException && ((ResponseUnsuccesfulException)module).statusCode == 400)
+				else if (module is ResponseUnsuccesfulException && (int)((ResponseUnsuccesfulException)module).statusCode == 400)
 				{
 					OnEventSuccessfulSync(peekedSyncQueue);
 				}

@@ -18,6 +18,6 @@ namespace LordeTia
         /// <summary>
         /// IsDeterministic chooses a percentage bar over an indefinite spinner.
         /// </summary>
-        void Init(string title, bool IsDeterministic);  
+        void Init(string title, bool IsDeterministic = false);  
     }
 }

@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Text.RegularExpressions;
-using Analytics = Plugin.GoogleAnalytics.CrossGoogleAnalytics;
 
 namespace LordeTia
 {

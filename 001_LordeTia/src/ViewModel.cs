@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using LordeTia.Services;
 using LordeTia.Language;
 using System.Net.Http;
 using System.Net.Http.Headers;

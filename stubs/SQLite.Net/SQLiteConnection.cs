@@ -121,11 +121,11 @@ namespace SQLite.Net
         {
             return Locked(() => {
                 if (!runInTransaction || _transaction != null) {
-                    return objects.Cast<object>().Sum(action);
+                    return Each(objects, action);
                 }
                 _transaction = _connection.BeginTransaction();
                 try {
-                    var count = objects.Cast<object>().Sum(action);
+                    var count = Each(objects, action);
                     _transaction.Commit();
                     return count;
                 } catch {
@@ -136,6 +136,16 @@ namespace SQLite.Net
                     _transaction = null;
                 }
             });
+        }
+
+        // A null list fails with a NullReferenceException, which callers catch.
+        private static int Each(IEnumerable objects, Func<object, int> action)
+        {
+            var count = 0;
+            foreach (var obj in objects) {
+                count += action(obj);
+            }
+            return count;
         }
 
         private List<T> Query<T>(string sql, params object[] values) where T : new()

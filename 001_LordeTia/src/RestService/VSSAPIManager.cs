@@ -4,8 +4,6 @@ using LordeTia.RestService;
 using Xamarin.Forms;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using LordeTia.Exceptions;
-using LordeTia.DB;
 using Plugin.Connectivity;
 
 namespace LordeTia.RestService

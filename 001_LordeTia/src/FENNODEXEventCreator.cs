@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace LordeTia
+{
+    /// <summary>
+    /// Turns cached events into the body of the events call: a JSON array with one ServerEvent
+    /// per event, in the same order, its time in UTC.
+    /// </summary>
+    public static class FENNODEXEventCreator
+    {
+        public static readonly string ServerDateTimeFormat = "yyyy-MM-dd'T'HH:mm:ss.ff'Z'";
+
+        public static List<ServerEvent> GetEventsInServerFormat(List<FENNODEXEvent> events)
+        {
+            List<ServerEvent> serverEvents = new List<ServerEvent>();
+            foreach (FENNODEXEvent fennodexEvent in events)
+            {
+                serverEvents.Add(new ServerEvent
+                {
+                    AssetUID = fennodexEvent.AssetUID,
+                    EventType = fennodexEvent.EventType,
+                    EventTime = DateTimeOffset.ParseExact(fennodexEvent.EventTime, StringConstants.EventDateTimeFormat, CultureInfo.InvariantCulture)
+                                              .UtcDateTime.ToString(ServerDateTimeFormat, CultureInfo.InvariantCulture),
+                    UserUID = fennodexEvent.UserUID,
+                    CustomerUID = fennodexEvent.CustomerUID,
+                    DeviceID = fennodexEvent.DeviceID,
+                    Latitude = fennodexEvent.Latitude,
+                    Longitude = fennodexEvent.Longitude
+                });
+            }
+            return serverEvents;
+        }
+    }
+
+    /// <summary>
+    /// One event as the server reads it.
+    /// </summary>
+    public class ServerEvent
+    {
+        public string AssetUID { get; set; }
+        public string EventType { get; set; }
+        public string EventTime { get; set; }
+        public string UserUID { get; set; }
+        public string CustomerUID { get; set; }
+        public string DeviceID { get; set; }
+        public string Latitude { get; set; }
+        public string Longitude { get; set; }
+    }
+}

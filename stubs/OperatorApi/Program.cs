@@ -1,0 +1,180 @@
+// Stand-in of the operator's REST server (token, identity, customers, assets, cycle events), over
+// its seed data file. Options: --urls URL; --seed PATH (or env OPERATORAPI_SEED), default seed.json
+// beside the program; --token-lifetime SECONDS (or env OPERATORAPI_TOKEN_LIFETIME), default from
+// the seed. Prints one line per request ("METHOD /path STATUS") and one per stored event.
+using System.Collections.Concurrent;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+var builder = WebApplication.CreateBuilder(args);
+builder.Logging.ClearProviders();
+builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
+var app = builder.Build();
+
+var seedPath = app.Configuration["seed"] ?? app.Configuration["OPERATORAPI_SEED"] ?? Path.Combine(AppContext.BaseDirectory, "seed.json");
+var seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(seedPath));
+var lifetime = int.Parse(app.Configuration["token-lifetime"] ?? app.Configuration["OPERATORAPI_TOKEN_LIFETIME"] ?? seed.TokenLifetimeSeconds.ToString());
+
+// access token -> (user, expiry); refresh token -> user; stored events.
+var accessTokens = new ConcurrentDictionary<string, (User user, DateTime expiry)>();
+var refreshTokens = new ConcurrentDictionary<string, User>();
+var events = new ConcurrentQueue<JsonObject>();
+
+// The request line is printed just before the answer leaves, so a client that has its answer
+// finds the line already written.
+app.Use((ctx, next) =>
+{
+    ctx.Response.OnStarting(() =>
+    {
+        Console.WriteLine($"{ctx.Request.Method} {ctx.Request.Path} {ctx.Response.StatusCode}");
+        return Task.CompletedTask;
+    });
+    return next();
+});
+
+User Caller(HttpRequest request)
+{
+    var header = request.Headers.Authorization.ToString();
+    return header.StartsWith("Bearer ") && accessTokens.TryGetValue(header.Substring(7), out var entry) && entry.expiry > DateTime.UtcNow ? entry.user : null;
+}
+
+object Tokens(User user, string refreshToken)
+{
+    var accessToken = Guid.NewGuid().ToString("N");
+    accessTokens[accessToken] = (user, DateTime.UtcNow.AddSeconds(lifetime));
+    refreshTokens[refreshToken] = user;
+    return new { access_token = accessToken, refresh_token = refreshToken, expires_in = lifetime, token_type = "Bearer" };
+}
+
+app.MapPost("/token", async (HttpRequest request) =>
+{
+    if (!request.HasFormContentType)
+        return Results.BadRequest(new { error = "invalid_request" });
+    var form = await request.ReadFormAsync();
+    if (form["client_id"] != seed.ClientId || form["client_secret"] != seed.ClientSecret)
+        return Results.Json(new { error = "invalid_client" }, statusCode: 401);
+    switch (form["grant_type"].ToString())
+    {
+        case "password":
+            var user = seed.Users.FirstOrDefault(u => string.Equals(u.email, form["username"], StringComparison.OrdinalIgnoreCase) && u.password == form["password"]);
+            return user == null ? Results.Json(new { error = "invalid_grant" }, statusCode: 401) : Results.Json(Tokens(user, Guid.NewGuid().ToString("N")));
+        case "refresh_token":
+            var refreshToken = form["refresh_token"].ToString();
+            return refreshTokens.TryGetValue(refreshToken, out var owner) ? Results.Json(Tokens(owner, refreshToken)) : Results.Json(new { error = "invalid_grant" }, statusCode: 401);
+        default:
+            return Results.BadRequest(new { error = "unsupported_grant_type" });
+    }
+});
+
+app.MapGet("/t/operator.example/vsp-identityapi/v1/identities/me", (HttpRequest request) =>
+{
+    var user = Caller(request);
+    return user == null ? Results.Unauthorized() : Results.Json(new { status = 200, metadata = new { msg = "success" }, user = new { user.email, user.fname, user.lname, user.uuid } });
+});
+
+app.MapGet("/t/operator.example/fennodex-customerservice/1.0/customers/me", (HttpRequest request) =>
+{
+    var user = Caller(request);
+    return user == null ? Results.Unauthorized() : Results.Json(new
+    {
+        status = 200,
+        metadata = new { msg = "success" },
+        customer = seed.Customers.Where(c => user.customers.Contains(c.uid)).Select(c => new { c.uid, c.name, c.type })
+    });
+});
+
+app.MapGet("/t/operator.example/fennodex-unifiedproductivity/1.0/productivity/asset/list", (HttpRequest request) =>
+{
+    var user = Caller(request);
+    if (user == null)
+        return Results.Unauthorized();
+    var customerUid = request.Headers["X-VisionLink-CustomerUid"].ToString();
+    if (customerUid == "")
+        return Results.BadRequest(new { error = "customer header missing" });
+    if (!user.customers.Contains(customerUid))
+        return Results.Json(new { error = "customer not permitted" }, statusCode: 403);
+    return Results.Json(seed.Customers.First(c => c.uid == customerUid).assets);
+});
+
+app.MapPost("/t/operator.example/fennodex-unifiedproductivity/1.0/productivity/cycleevents/manual", async (HttpRequest request) =>
+{
+    var user = Caller(request);
+    if (user == null)
+        return Results.Unauthorized();
+    JsonArray posted;
+    try
+    {
+        posted = JsonNode.Parse(await new StreamReader(request.Body).ReadToEndAsync()) as JsonArray;
+    }
+    catch (JsonException)
+    {
+        posted = null;
+    }
+    if (posted == null)
+        return Results.BadRequest(new { error = "body is not a JSON array of events" });
+
+    // Every event is checked before any is stored: the batch is taken whole or not at all.
+    var accepted = new List<JsonObject>();
+    foreach (var node in posted)
+    {
+        var ev = node as JsonObject;
+        string Field(string name) => ev?[name] is JsonValue v ? v.ToString() : null;
+        if (string.IsNullOrEmpty(Field("AssetUID")) || string.IsNullOrEmpty(Field("EventType")) || string.IsNullOrEmpty(Field("EventTime")))
+            return Results.BadRequest(new { error = "event lacks its asset, type or time" });
+        // The event's customer, or when it names none, whichever of the user's customers holds the asset.
+        var customer = seed.Customers.FirstOrDefault(c => user.customers.Contains(c.uid)
+            && (string.IsNullOrEmpty(Field("CustomerUID")) || c.uid == Field("CustomerUID"))
+            && c.assets.Any(a => a.AssetUID == Field("AssetUID")));
+        if (customer == null)
+            return Results.BadRequest(new { error = "asset " + Field("AssetUID") + " is not the customer's" });
+        ev["CustomerUID"] = customer.uid;
+        accepted.Add(ev);
+    }
+    foreach (var ev in accepted)
+    {
+        events.Enqueue(ev);
+        Console.WriteLine($"EVENT {ev["AssetUID"]} {ev["EventType"]} {ev["EventTime"]} customer={ev["CustomerUID"]} user={ev["UserUID"]} device={ev["DeviceID"]} lat={ev["Latitude"]} lon={ev["Longitude"]}");
+    }
+    return Results.Json(new { status = 200, metadata = new { msg = accepted.Count + " events stored" } });
+});
+
+app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine("OperatorApi listening on " + string.Join(" ", app.Urls) + " (seed " + seedPath + ", token lifetime " + lifetime + " s)"));
+app.Run();
+
+class Seed
+{
+    public string ClientId { get; set; }
+    public string ClientSecret { get; set; }
+    public int TokenLifetimeSeconds { get; set; }
+    public List<User> Users { get; set; }
+    public List<Customer> Customers { get; set; }
+}
+
+class User
+{
+    public string email { get; set; }
+    public string password { get; set; }
+    public string fname { get; set; }
+    public string lname { get; set; }
+    public string uuid { get; set; }
+    public List<string> customers { get; set; }
+}
+
+class Customer
+{
+    public string uid { get; set; }
+    public string name { get; set; }
+    public string type { get; set; }
+    public List<Asset> assets { get; set; }
+}
+
+class Asset
+{
+    public string AssetUID { get; set; }
+    public string AssetName { get; set; }
+    public string SerialNumber { get; set; }
+    public string MakeCode { get; set; }
+    public string Model { get; set; }
+    public string AssetTypeName { get; set; }
+    public double TargetCycleCount { get; set; }
+}
