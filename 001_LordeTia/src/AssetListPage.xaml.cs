@@ -14,6 +14,7 @@ namespace LordeTia
 		TapGestureRecognizer dropdownTapRecognizer = new TapGestureRecognizer();
 
 		bool isNetworkAlertDisplayed;
+		bool isCycleCountAlertDisplayed;
         
         public static EventHandler<PopupSelectionEventArgument> OnProductFamilySelected {get; set;}
         

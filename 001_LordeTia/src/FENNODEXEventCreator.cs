@@ -10,7 +10,13 @@ namespace LordeTia
     /// </summary>
     public static class FENNODEXEventCreator
     {
-        public static readonly string ServerDateTimeFormat = "yyyy-MM-dd'T'HH:mm:ss.ff'Z'";
+        private static readonly string ServerDateTimeFormat = "yyyy-MM-dd'T'HH:mm:ss.ff'Z'";
+
+        /// <summary>
+        /// StringConstants.EventDateTimeFormat with its closing Z quoted: unquoted, the parser
+        /// takes it for a second UTC mark beside the offset and fails.
+        /// </summary>
+        private static readonly string EventTimeParseFormat = "yyyy-MM-ddTHH:mm:ss.ffzzz'Z'";
 
         public static List<ServerEvent> GetEventsInServerFormat(List<FENNODEXEvent> events)
         {
@@ -21,7 +27,7 @@ namespace LordeTia
                 {
                     AssetUID = fennodexEvent.AssetUID,
                     EventType = fennodexEvent.EventType,
-                    EventTime = DateTimeOffset.ParseExact(fennodexEvent.EventTime, StringConstants.EventDateTimeFormat, CultureInfo.InvariantCulture)
+                    EventTime = DateTimeOffset.ParseExact(fennodexEvent.EventTime, EventTimeParseFormat, CultureInfo.InvariantCulture)
                                               .UtcDateTime.ToString(ServerDateTimeFormat, CultureInfo.InvariantCulture),
                     UserUID = fennodexEvent.UserUID,
                     CustomerUID = fennodexEvent.CustomerUID,
