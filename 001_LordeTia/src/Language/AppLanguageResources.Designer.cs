@@ -177,7 +177,7 @@ namespace LordeTia.Language {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Do you want to logout?.
+        ///   Looks up a localized string similar to  Do you want to logout? .
         /// </summary>
         public static string LogoutMessage {
             get {
@@ -195,7 +195,7 @@ namespace LordeTia.Language {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Cycle Count.
+        ///   Looks up a localized string similar to Cycle Count : .
         /// </summary>
         public static string CycleCountText {
             get {
@@ -204,7 +204,7 @@ namespace LordeTia.Language {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Load Count.
+        ///   Looks up a localized string similar to Load Count : .
         /// </summary>
         public static string LoadCountText {
             get {
