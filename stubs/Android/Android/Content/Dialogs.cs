@@ -1,0 +1,16 @@
+// Stands in for Android.Content's dialog types: the button ids and the click arguments.
+using System;
+
+namespace Android.Content
+{
+	public enum DialogButtonType
+	{
+		Neutral = -3,
+		Negative = -2,
+		Positive = -1
+	}
+
+	public class DialogClickEventArgs : EventArgs
+	{
+	}
+}
