@@ -55,6 +55,7 @@ namespace LordeTia
 		public async Task<TaskResponseModel> login(string email, string password)
 		{
 			hasNetworkFailed = false;
+			errorMessage = null;
 			bool isSuccess = false;
 			UserDetail userDetails = await App.fennodexAPIManager.getUserDetails (email, password);
 

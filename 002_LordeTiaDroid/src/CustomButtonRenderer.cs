@@ -1,9 +1,9 @@
-using Android.Graphics.Drawables;
 using Android.Runtime;
 using LordeTia;
 using LordeTia.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+[assembly: ExportRenderer(typeof(Button), typeof(CustomButtonRenderer))]
 
 namespace LordeTia.Droid
 {

@@ -1,10 +1,9 @@
 using Android.App;
-using Android.Views;
-using Android.Views.InputMethods;
 using LordeTia;
 using LordeTia.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+[assembly: ExportRenderer(typeof(ContentPage), typeof(CustomContentPageRenderer))]
 
 namespace LordeTia.Droid
 {

@@ -3,6 +3,7 @@ using System.IO;
 using LordeTia.Droid;
 using SQLite.Net.Interop;
 using SQLite.Net.Platform.XamarinAndroid;
+[assembly: Xamarin.Forms.Dependency(typeof(DatabaseHelper))]
 
 namespace LordeTia.Droid
 {

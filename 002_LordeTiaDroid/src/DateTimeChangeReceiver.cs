@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using AndroidApp = Android.App.Application;
-using AndroidDebug = Android.Diagnostics.Debug;
 using Java.Util;
 namespace LordeTia.Droid
 {
@@ -54,7 +53,7 @@ namespace LordeTia.Droid
 
             // Tomorrow at 00:00:00 local time, e.g. called at 15:30 on the 4th, first fires at
             // 00:00 on the 5th, then daily.
-            Calendar calendar = Calendar.GetInstance(TimeZone.Default);
+            Calendar calendar = Calendar.GetInstance(Java.Util.TimeZone.Default);
             calendar.Add(CalendarField.Date, 1);
             calendar.Set(CalendarField.HourOfDay, 0);
             calendar.Set(CalendarField.Minute, 0);

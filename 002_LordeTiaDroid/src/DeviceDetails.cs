@@ -1,5 +1,6 @@
 using Android.Telephony;
 using Xamarin.Forms;
+[assembly: Dependency(typeof(LordeTia.Droid.DeviceDetails))]
 namespace LordeTia.Droid
 {
     public class DeviceDetails : IDeviceDetails

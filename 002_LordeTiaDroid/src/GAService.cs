@@ -1,5 +1,6 @@
 using Java.Util;
 using Xamarin.Forms;
+[assembly: Dependency(typeof(LordeTia.Droid.GAService))]
 namespace LordeTia.Droid
 {
     public class GAService : IGAService

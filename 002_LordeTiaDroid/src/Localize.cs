@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Threading;
 using LordeTia;
 using LordeTia.Droid;
+[assembly: Dependency(typeof(Localize))]
 namespace LordeTia.Droid
 {
     public class Localize : ILocalize

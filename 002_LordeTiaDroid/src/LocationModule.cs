@@ -5,6 +5,7 @@ using Android.Runtime;
 using Android.Content;
 using LordeTia.Droid;
 using Android.OS;
+[assembly: Xamarin.Forms.Dependency(typeof(LocationModule))]
 
 namespace LordeTia.Droid
 {

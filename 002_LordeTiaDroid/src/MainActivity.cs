@@ -2,24 +2,13 @@ using System;
 using System.IO;
 
 using Android.Runtime;
-using Android.Views;
-using Android.Widget;
 using Android.OS;
 using Android.App;
 using Android.Content;
 using Android.Net;
 using Xamarin.Forms;
-using LordeTia.Services.Connectivity;
 using Xamarin.Forms.Platform.Android;
-using LordeTia.DependencyServices;
-using LordeTia.Services.Location;
-using LordeTia.DBObjects;
-using LordeTia.Global;
-using Java.Lang.Reflect;
 using Android.Provider;
-using LordeTia.Commons;
-using LordeTia.Services.Base;
-using Android.Support.V4.Widget;
 using System.Runtime;
 using HockeyApp.Android;
 using HockeyApp.Android.Metrics;
@@ -86,7 +75,7 @@ namespace LordeTia.Droid
 
                 builder.SetPositiveButton(LanguageTranslatorHelper.GetTranslatedStringForCurrentLocale(GotoSettingBtnTextKey), (sender, e) =>
                 {
-                    sendAnalyticEvent(AnalyticsEventConstants.AnalyticsEventAction.LOCATION_ALERT, AnalyticsEventConstants.EventLabelAgreed);
+                    sendAnalyticEvent(AnalyticsEventConstants.AnalyticsEventAction.Settings, AnalyticsEventConstants.EventLabelAgreed);
 
                     // This opens the system location settings, and the app stays in the background
                     // until the user returns.
@@ -96,7 +85,7 @@ namespace LordeTia.Droid
 
                 builder.SetNegativeButton(LanguageTranslatorHelper.GetTranslatedStringForCurrentLocale(CancelTextKey), (sender, e) =>
                 {
-                    sendAnalyticEvent(AnalyticsEventConstants.AnalyticsEventAction.LOCATION_ALERT, AnalyticsEventConstants.EventLabelCancelled);
+                    sendAnalyticEvent(AnalyticsEventConstants.AnalyticsEventAction.Settings, AnalyticsEventConstants.EventLabelCancelled);
                 });
 
                 RunOnUiThread(() =>
@@ -115,7 +104,7 @@ namespace LordeTia.Droid
 
         private void sendAnalyticEvent(AnalyticsEventConstants.AnalyticsEventAction eventAction, string label)
         {
-            AnalyticsEventManager.AnalyticTrackedEvent(this, new AnalyticEventArgs(AnalyticsEventConstants.AnalyticsEventCategory.LOCATION, eventAction, label));
+            AnalyticsEventManager.AnalyticTrackedEvent(this, new AnalyticEventArgs(AnalyticsEventConstants.AnalyticsEventCategory.EventCategoryLocation, eventAction, label));
         }
 
         protected override void OnResume()

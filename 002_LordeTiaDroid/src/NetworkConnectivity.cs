@@ -1,4 +1,5 @@
 using Android.Net;
+[assembly: Xamarin.Forms.Dependency(typeof(LordeTia.Droid.NetworkConnectivity))]
 namespace LordeTia.Droid
 {
     public class NetworkConnectivity : INetworkConnectivity

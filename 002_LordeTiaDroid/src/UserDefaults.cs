@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using Android.Preferences;
+[assembly: Xamarin.Forms.Dependency(typeof(LordeTia.Droid.UserDefaults))]
 namespace LordeTia.Droid
 {
     public class UserDefaults : IUserDefaults

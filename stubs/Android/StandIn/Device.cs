@@ -77,7 +77,7 @@ namespace Android.StandIn
 		{
 			Directory.CreateDirectory(Folder);
 			string temp = StateFile + ".tmp";
-			File.WriteAllText(temp, JsonSerializer.Serialize(state, new JsonSerializerOptions { WriteIndented = true }), Encoding.UTF8);
+			File.WriteAllText(temp, JsonSerializer.Serialize(state, new JsonSerializerOptions { WriteIndented = true }));
 			File.Move(temp, StateFile, true);
 		}
 
@@ -227,7 +227,8 @@ namespace Android.StandIn
 		}
 
 		// Delivers each set alarm now, as if its time had come: a new instance of its receiver class
-		// gets the alarm's intent on the main queue, and a repeating alarm moves on by its interval.
+		// gets the alarm's intent on the main queue (an intent with only an action goes to the
+		// receivers registered for it), and a repeating alarm moves on by its interval.
 		public static void FireAlarm()
 		{
 			Load();
@@ -247,6 +248,11 @@ namespace Android.StandIn
 			}
 			foreach (var alarm in due)
 			{
+				if (alarm.Receiver == null)
+				{
+					Broadcast(alarm.Action);
+					continue;
+				}
 				var receiverType = FindType(alarm.Receiver);
 				var intent = alarm.Action != null ? new Intent(alarm.Action) : new Intent(Android.App.Application.Context, receiverType);
 				MainLooper.Post(() => ((BroadcastReceiver)Activator.CreateInstance(receiverType)).OnReceive(Android.App.Application.Context, intent));

@@ -57,6 +57,7 @@ namespace Android.StandIn
 		static readonly Stopwatch clock = Stopwatch.StartNew();
 		static readonly LooperContext context = new LooperContext();
 		static long seq;
+		static long runCount;
 		static int mainThreadId = -1;
 
 		public static SynchronizationContext Context { get { return context; } }
@@ -83,6 +84,12 @@ namespace Android.StandIn
 				items.Add(new Item { Due = clock.ElapsedTicks + (long)(delay.TotalSeconds * Stopwatch.Frequency), Seq = seq++, Action = action });
 				Monitor.PulseAll(gate);
 			}
+		}
+
+		// how many items have run so far
+		public static long RunCount
+		{
+			get { return Interlocked.Read(ref runCount); }
 		}
 
 		// true while items are queued (due now or later)
@@ -116,6 +123,7 @@ namespace Android.StandIn
 					return false;
 				items.Remove(next);
 			}
+			Interlocked.Increment(ref runCount);
 			var previous = SynchronizationContext.Current;
 			SynchronizationContext.SetSynchronizationContext(context);
 			try

@@ -4,6 +4,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
+using System.Xml;
 using System.Xml.Linq;
 
 namespace Android.Content
@@ -118,7 +120,8 @@ namespace Android.Content
 			}
 			Directory.CreateDirectory(Path.GetDirectoryName(file));
 			string temp = file + ".tmp";
-			new XDocument(new XDeclaration("1.0", "utf-8", "yes"), map).Save(temp);
+			using (var writer = XmlWriter.Create(temp, new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true }))
+				new XDocument(new XDeclaration("1.0", "utf-8", "yes"), map).Save(writer);
 			File.Move(temp, file, true);
 		}
 

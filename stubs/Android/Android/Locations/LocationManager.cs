@@ -19,7 +19,7 @@ namespace Android.Locations
 		public Location GetLastKnownLocation(string provider)
 		{
 			double[] fix = Device.LastFix;
-			return fix != null ? new Location(provider, fix[0], fix[1]) : null;
+			return fix != null ? new Location(fix[0], fix[1]) : null;
 		}
 
 		public bool IsProviderEnabled(string provider)
@@ -38,7 +38,7 @@ namespace Android.Locations
 		readonly double latitude;
 		readonly double longitude;
 
-		internal Location(string provider, double latitude, double longitude)
+		internal Location(double latitude, double longitude)
 		{
 			this.latitude = latitude;
 			this.longitude = longitude;
@@ -63,10 +63,8 @@ namespace Android.Locations
 		void OnStatusChanged(string provider, [GeneratedEnum] Availability status, Bundle extras);
 	}
 
+	// The stand-in never reports a provider's status, so no value is named.
 	public enum Availability
 	{
-		OutOfService = 0,
-		TemporarilyUnavailable = 1,
-		Available = 2
 	}
 }
