@@ -127,6 +127,9 @@ namespace Launcher
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string command = words[0];
+			// A dialog is modal: the page behind it takes no touch.
+			if (Screen.Dialogs.Count > 0 && (command == "tap" || command == "hold" || command == "type" || command == "pick" || command == "swipe"))
+				return "a dialog is open: answer it or go back";
 			switch (command)
 			{
 				case "tap":
