@@ -93,11 +93,11 @@ namespace LordeTia
 			bool isSuccess = false;
 			new UserDefaultsHandler ().setCustomerSelection (customerUid);
 			AppStateTrackerProxy.onAccountSelected ();
+			ClearIfAssetDetailsExist ();
 			List<Asset> assetList = await App.fennodexAPIManager.getAssetList (customerUid);
 
 			if (assetList != null) {
 				try {
-					ClearIfAssetDetailsExist ();
 					assetList = CheckAssetListProductFamily (assetList);
 					transactionHandler.AddAssets (assetList);
 					AppStateTrackerProxy.onAssetRetrievalSuccessful ();

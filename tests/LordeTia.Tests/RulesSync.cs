@@ -1,134 +1,136 @@
 using System.Net;
-using LordeTia;
 using Plugin.Connectivity;
 using Xunit;
 
-[Collection("Rules")]
-public class RulesSync
+namespace LordeTia.Tests
 {
-	class Batcher : SyncListManager<int>
+	[Collection("Rules")]
+	public class RulesSync
 	{
-		public readonly List<List<int>> Batches = new List<List<int>>();
-
-		public Batcher(List<int> items) : base(items) { }
-
-		public void Start() { StartSyncQueueProcessing(); }
-		public bool Busy { get { return isSyncInProgress; } }
-		public int NextBackOff() { return GetExponentialBackOffRetryDuration(30); }
-		public void Reset() { resetRetry(); }
-
-		protected override async Task<bool> PerformSyncOperationForList(List<int> batch, CancellationToken token)
+		class Batcher : SyncListManager<int>
 		{
-			Batches.Add(batch);
-			DeqeueElements(batch.Count);
-			return true;
+			public readonly List<List<int>> Batches = new List<List<int>>();
+
+			public Batcher(List<int> items) : base(items) { }
+
+			public void Start() { StartSyncQueueProcessing(); }
+			public bool Busy { get { return isSyncInProgress; } }
+			public int NextBackOff() { return GetExponentialBackOffRetryDuration(30); }
+			public void Reset() { resetRetry(); }
+
+			protected override async Task<bool> PerformSyncOperationForList(List<int> batch, CancellationToken token)
+			{
+				Batches.Add(batch);
+				DeqeueElements(batch.Count);
+				return true;
+			}
+
+			protected override bool isNetworkConnected() { return true; }
+			protected override void RegisterForConnectivityChanges() { }
+			protected override void OnSyncQueueProcessingCancelled(OperationCanceledException e, List<int> batch) { }
 		}
 
-		protected override bool isNetworkConnected() { return true; }
-		protected override void RegisterForConnectivityChanges() { }
-		protected override void OnSyncQueueProcessingCancelled(OperationCanceledException e, List<int> batch) { }
-	}
+		[Fact]
+		public void QueueIsSentInOrderedBatchesOfAtMostHundred()
+		{
+			var sync = new Batcher(Enumerable.Range(0, 250).ToList());
+			sync.Start();
+			Rig.WaitFor(() => !sync.Busy);
+			Assert.Equal(new[] { 100, 100, 50 }, sync.Batches.Select(b => b.Count));
+			Assert.Equal(Enumerable.Range(0, 250), sync.Batches.SelectMany(b => b));
+		}
 
-	[Fact]
-	public void QueueIsSentInOrderedBatchesOfAtMostHundred()
-	{
-		var sync = new Batcher(Enumerable.Range(0, 250).ToList());
-		sync.Start();
-		Rig.WaitFor(() => !sync.Busy);
-		Assert.Equal(new[] { 100, 100, 50 }, sync.Batches.Select(b => b.Count));
-		Assert.Equal(Enumerable.Range(0, 250), sync.Batches.SelectMany(b => b));
-	}
+		[Fact]
+		public void BackOffDoublesFromThirtyAndResets()
+		{
+			var sync = new Batcher(null);
+			Assert.Equal(new[] { 30, 60, 120, 240 }, Enumerable.Range(0, 4).Select(i => sync.NextBackOff()));
+			sync.Reset();
+			Assert.Equal(30, sync.NextBackOff());
+		}
 
-	[Fact]
-	public void BackOffDoublesFromThirtyAndResets()
-	{
-		var sync = new Batcher(null);
-		Assert.Equal(new[] { 30, 60, 120, 240 }, Enumerable.Range(0, 4).Select(i => sync.NextBackOff()));
-		sync.Reset();
-		Assert.Equal(30, sync.NextBackOff());
-	}
+		public enum Answer { Accepted, BadRequest, ServerError, Offline }
 
-	public enum Answer { Accepted, BadRequest, ServerError, Offline }
+		static FENNODEXSyncManager Manager()
+		{
+			FENNODEXController.getInstance();   // caches each event, as in the app
+			return FENNODEXSyncManager.getInstance();
+		}
 
-	static FENNODEXSyncManager Manager()
-	{
-		FENNODEXController.getInstance();   // caches each event, as in the app
-		return FENNODEXSyncManager.getInstance();
-	}
+		static bool Busy()
+		{
+			return Rig.Field<bool>(Manager(), typeof(BaseSyncManager<FENNODEXEvent>), "isSyncInProgress");
+		}
 
-	static bool Busy()
-	{
-		return Rig.Field<bool>(Manager(), typeof(BaseSyncManager<FENNODEXEvent>), "isSyncInProgress");
-	}
+		/// <summary>The network goes off and on again, which restarts the sending.</summary>
+		static void NetworkReturns()
+		{
+			CrossConnectivity.OnNetworkChanged(false);
+			CrossConnectivity.OnNetworkChanged(true);
+			Rig.WaitFor(() => !Busy());
+		}
 
-	/// <summary>The network goes off and on again, which restarts the sending.</summary>
-	static void NetworkReturns()
-	{
-		CrossConnectivity.OnNetworkChanged(false);
-		CrossConnectivity.OnNetworkChanged(true);
-		Rig.WaitFor(() => !Busy());
-	}
+		static int Cached()
+		{
+			return new DBTansactionHandler().GetAllEvents().Count;
+		}
 
-	static int Cached()
-	{
-		return new DBTansactionHandler().GetAllEvents().Count;
-	}
+		[Theory]
+		[InlineData(Answer.Accepted, false, false)]
+		[InlineData(Answer.BadRequest, false, false)]
+		[InlineData(Answer.ServerError, true, true)]
+		[InlineData(Answer.Offline, true, false)]
+		public void EachServerAnswerDecidesWhatIsKept(Answer answer, bool kept, bool retry)
+		{
+			Rig.Init();
+			Rig.SignIn(DateTime.Now.AddHours(1));
+			Manager();
+			Rig.Rest.Answer = () => true;
+			NetworkReturns();   // sends whatever an earlier test left
+			new DBTansactionHandler().ClearTable<FENNODEXEvent>();
+			lock (Rig.Rest.Sent) Rig.Rest.Sent.Clear();
+			Rig.Rest.Answer = () => answer switch {
+				Answer.Accepted => true,
+				Answer.BadRequest => throw new ResponseUnsuccesfulException("bad", HttpStatusCode.BadRequest, ""),
+				Answer.ServerError => throw new ResponseUnsuccesfulException("down", HttpStatusCode.InternalServerError, ""),
+				_ => throw new NetworkUnAvailableException(NetworkUnAvailableException.networkError),
+			};
 
-	[Theory]
-	[InlineData(Answer.Accepted, false, false)]
-	[InlineData(Answer.BadRequest, false, false)]
-	[InlineData(Answer.ServerError, true, true)]
-	[InlineData(Answer.Offline, true, false)]
-	public void EachServerAnswerDecidesWhatIsKept(Answer answer, bool kept, bool retry)
-	{
-		Rig.Init();
-		Rig.SignIn(DateTime.Now.AddHours(1));
-		Manager();
-		Rig.Rest.Answer = () => true;
-		NetworkReturns();   // sends whatever an earlier test left
-		new DBTansactionHandler().ClearTable<FENNODEXEvent>();
-		lock (Rig.Rest.Sent) Rig.Rest.Sent.Clear();
-		Rig.Rest.Answer = () => answer switch {
-			Answer.Accepted => true,
-			Answer.BadRequest => throw new ResponseUnsuccesfulException("bad", HttpStatusCode.BadRequest, ""),
-			Answer.ServerError => throw new ResponseUnsuccesfulException("down", HttpStatusCode.InternalServerError, ""),
-			_ => throw new NetworkUnAvailableException(NetworkUnAvailableException.networkError),
-		};
+			// Two events recorded while offline go out together when the network returns.
+			CrossConnectivity.OnNetworkChanged(false);
+			foreach (var uid in new[] { "A1", "A2" })
+				EventGenerator.getInstance().OnEventGeneration(null, new FENNODEXEventArgument(new FENNODEXEvent {
+					AssetUID = uid, EventType = "LOAD", EventTime = DateTime.Now.ToString(StringConstants.EventDateTimeFormat) }));
+			Assert.Equal(0, Rig.Rest.SentCount);
+			NetworkReturns();
 
-		// Two events recorded while offline go out together when the network returns.
-		CrossConnectivity.OnNetworkChanged(false);
-		foreach (var uid in new[] { "A1", "A2" })
-			EventGenerator.getInstance().OnEventGeneration(null, new FENNODEXEventArgument(new FENNODEXEvent {
-				AssetUID = uid, EventType = "LOAD", EventTime = DateTime.Now.ToString(StringConstants.EventDateTimeFormat) }));
-		Assert.Equal(0, Rig.Rest.SentCount);
-		NetworkReturns();
+			Assert.Equal(1, Rig.Rest.SentCount);
+			Assert.True(Rig.Rest.Sent[0].IndexOf("A1") < Rig.Rest.Sent[0].IndexOf("A2"));
+			Assert.Equal(kept ? 2 : 0, Cached());
+			Assert.Equal(retry, Rig.Field<bool>(Manager(), typeof(BaseSyncManager<FENNODEXEvent>), "isRetryScheduled"));
 
-		Assert.Equal(1, Rig.Rest.SentCount);
-		Assert.True(Rig.Rest.Sent[0].IndexOf("A1") < Rig.Rest.Sent[0].IndexOf("A2"));
-		Assert.Equal(kept ? 2 : 0, Cached());
-		Assert.Equal(retry, Rig.Field<bool>(Manager(), typeof(BaseSyncManager<FENNODEXEvent>), "isRetryScheduled"));
+			// Kept events are still queued and go out on the next start; removed ones do not.
+			Rig.Rest.Answer = () => true;
+			NetworkReturns();
+			Assert.Equal(kept ? 2 : 1, Rig.Rest.SentCount);
+			Assert.Equal(0, Cached());
+		}
 
-		// Kept events are still queued and go out on the next start; removed ones do not.
-		Rig.Rest.Answer = () => true;
-		NetworkReturns();
-		Assert.Equal(kept ? 2 : 1, Rig.Rest.SentCount);
-		Assert.Equal(0, Cached());
-	}
+		[Theory]
+		[InlineData(30, true)]
+		[InlineData(120, false)]
+		public void TokenIsRefreshedBeforeTheCallWhenItExpiresWithinAMinute(int secondsLeft, bool refreshed)
+		{
+			Rig.Init();
+			Rig.SignIn(DateTime.Now.AddSeconds(secondsLeft));
+			Rig.Rest.Refreshes = 0;
+			Rig.Rest.TokensUsed.Clear();
 
-	[Theory]
-	[InlineData(30, true)]
-	[InlineData(120, false)]
-	public void TokenIsRefreshedBeforeTheCallWhenItExpiresWithinAMinute(int secondsLeft, bool refreshed)
-	{
-		Rig.Init();
-		Rig.SignIn(DateTime.Now.AddSeconds(secondsLeft));
-		Rig.Rest.Refreshes = 0;
-		Rig.Rest.TokensUsed.Clear();
+			App.fennodexAPIManager.getCustomerList().Wait();
 
-		App.fennodexAPIManager.getCustomerList().Wait();
-
-		Assert.Equal(refreshed ? 1 : 0, Rig.Rest.Refreshes);
-		Assert.Equal(new[] { refreshed ? "new" : "old" }, Rig.Rest.TokensUsed);
-		Assert.Equal(refreshed ? "new" : "old", new DBTansactionHandler().GetUserDetail().access_token);
+			Assert.Equal(refreshed ? 1 : 0, Rig.Rest.Refreshes);
+			Assert.Equal(new[] { refreshed ? "new" : "old" }, Rig.Rest.TokensUsed);
+			Assert.Equal(refreshed ? "new" : "old", new DBTansactionHandler().GetUserDetail().access_token);
+		}
 	}
 }
