@@ -119,14 +119,14 @@ namespace LordeTia.Tests
 		[Theory]
 		[InlineData(30, true)]
 		[InlineData(120, false)]
-		public void TokenIsRefreshedBeforeTheCallWhenItExpiresWithinAMinute(int secondsLeft, bool refreshed)
+		public async Task TokenIsRefreshedBeforeTheCallWhenItExpiresWithinAMinute(int secondsLeft, bool refreshed)
 		{
 			Rig.Init();
 			Rig.SignIn(DateTime.Now.AddSeconds(secondsLeft));
 			Rig.Rest.Refreshes = 0;
 			Rig.Rest.TokensUsed.Clear();
 
-			App.fennodexAPIManager.getCustomerList().Wait();
+			await App.fennodexAPIManager.getCustomerList();
 
 			Assert.Equal(refreshed ? 1 : 0, Rig.Rest.Refreshes);
 			Assert.Equal(new[] { refreshed ? "new" : "old" }, Rig.Rest.TokensUsed);
