@@ -3,6 +3,8 @@
 // beside the program; --token-lifetime SECONDS (or env OPERATORAPI_TOKEN_LIFETIME), default from
 // the seed. Prints one line per request ("METHOD /path STATUS") and one per stored event.
 using System.Collections.Concurrent;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -15,9 +17,19 @@ var seedPath = app.Configuration["seed"] ?? app.Configuration["OPERATORAPI_SEED"
 var seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(seedPath));
 var lifetime = int.Parse(app.Configuration["token-lifetime"] ?? app.Configuration["OPERATORAPI_TOKEN_LIFETIME"] ?? seed.TokenLifetimeSeconds.ToString());
 
-// access token -> (user, expiry); refresh token -> user; stored events.
-var accessTokens = new ConcurrentDictionary<string, (User user, DateTime expiry)>();
-var refreshTokens = new ConcurrentDictionary<string, User>();
+// Tokens are "<user uuid>.<expiry ticks, or refresh>.<signature>", signed with the client secret
+// rather than kept in memory, so they outlive a restart of the server as a real server's do.
+string Sign(string body) => body + "." + Convert.ToHexString(HMACSHA256.HashData(Encoding.UTF8.GetBytes(seed.ClientSecret), Encoding.UTF8.GetBytes(body)));
+
+User Holder(string token, bool isRefresh)
+{
+    var parts = token.Split('.');
+    if (parts.Length != 3 || Sign(parts[0] + "." + parts[1]) != token)
+        return null;
+    bool valid = isRefresh ? parts[1] == "refresh" : long.TryParse(parts[1], out var expiry) && expiry > DateTime.UtcNow.Ticks;
+    return valid ? seed.Users.FirstOrDefault(u => u.uuid == parts[0]) : null;
+}
+
 var events = new ConcurrentQueue<JsonObject>();
 
 // The request line is printed just before the answer leaves, so a client that has its answer
@@ -35,14 +47,12 @@ app.Use((ctx, next) =>
 User Caller(HttpRequest request)
 {
     var header = request.Headers.Authorization.ToString();
-    return header.StartsWith("Bearer ") && accessTokens.TryGetValue(header.Substring(7), out var entry) && entry.expiry > DateTime.UtcNow ? entry.user : null;
+    return header.StartsWith("Bearer ") ? Holder(header.Substring(7), false) : null;
 }
 
 object Tokens(User user, string refreshToken)
 {
-    var accessToken = Guid.NewGuid().ToString("N");
-    accessTokens[accessToken] = (user, DateTime.UtcNow.AddSeconds(lifetime));
-    refreshTokens[refreshToken] = user;
+    var accessToken = Sign(user.uuid + "." + DateTime.UtcNow.AddSeconds(lifetime).Ticks);
     return new { access_token = accessToken, refresh_token = refreshToken, expires_in = lifetime, token_type = "Bearer" };
 }
 
@@ -57,10 +67,11 @@ app.MapPost("/token", async (HttpRequest request) =>
     {
         case "password":
             var user = seed.Users.FirstOrDefault(u => string.Equals(u.email, form["username"], StringComparison.OrdinalIgnoreCase) && u.password == form["password"]);
-            return user == null ? Results.Json(new { error = "invalid_grant" }, statusCode: 401) : Results.Json(Tokens(user, Guid.NewGuid().ToString("N")));
+            return user == null ? Results.Json(new { error = "invalid_grant" }, statusCode: 401) : Results.Json(Tokens(user, Sign(user.uuid + ".refresh")));
         case "refresh_token":
             var refreshToken = form["refresh_token"].ToString();
-            return refreshTokens.TryGetValue(refreshToken, out var owner) ? Results.Json(Tokens(owner, refreshToken)) : Results.Json(new { error = "invalid_grant" }, statusCode: 401);
+            var owner = Holder(refreshToken, true);
+            return owner != null ? Results.Json(Tokens(owner, refreshToken)) : Results.Json(new { error = "invalid_grant" }, statusCode: 401);
         default:
             return Results.BadRequest(new { error = "unsupported_grant_type" });
     }
