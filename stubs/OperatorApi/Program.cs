@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using LordeTia;
 
 var builder = WebApplication.CreateBuilder(args);
 builder.Logging.ClearProviders();
@@ -56,20 +57,20 @@ object Tokens(User user, string refreshToken)
     return new { access_token = accessToken, refresh_token = refreshToken, expires_in = lifetime, token_type = "Bearer" };
 }
 
-app.MapPost("/token", async (HttpRequest request) =>
+app.MapPost("/" + Constants.accessTokenUrl, async (HttpRequest request) =>
 {
     if (!request.HasFormContentType)
         return Results.BadRequest(new { error = "invalid_request" });
     var form = await request.ReadFormAsync();
-    if (form["client_id"] != seed.ClientId || form["client_secret"] != seed.ClientSecret)
+    if (form[Constants.clientIdKey] != seed.ClientId || form[Constants.clientSecretKey] != seed.ClientSecret)
         return Results.Json(new { error = "invalid_client" }, statusCode: 401);
-    switch (form["grant_type"].ToString())
+    switch (form[Constants.grantTypeKey].ToString())
     {
         case "password":
-            var user = seed.Users.FirstOrDefault(u => string.Equals(u.email, form["username"], StringComparison.OrdinalIgnoreCase) && u.password == form["password"]);
+            var user = seed.Users.FirstOrDefault(u => string.Equals(u.email, form[Constants.usernameKey], StringComparison.OrdinalIgnoreCase) && u.password == form[Constants.passwordKey]);
             return user == null ? Results.Json(new { error = "invalid_grant" }, statusCode: 401) : Results.Json(Tokens(user, Sign(user.uuid + ".refresh")));
         case "refresh_token":
-            var refreshToken = form["refresh_token"].ToString();
+            var refreshToken = form[Constants.refreshToken].ToString();
             var owner = Holder(refreshToken, true);
             return owner != null ? Results.Json(Tokens(owner, refreshToken)) : Results.Json(new { error = "invalid_grant" }, statusCode: 401);
         default:
@@ -77,13 +78,13 @@ app.MapPost("/token", async (HttpRequest request) =>
     }
 });
 
-app.MapGet("/t/operator.example/vsp-identityapi/v1/identities/me", (HttpRequest request) =>
+app.MapGet("/" + Constants.UserDetailUrl, (HttpRequest request) =>
 {
     var user = Caller(request);
     return user == null ? Results.Unauthorized() : Results.Json(new { status = 200, metadata = new { msg = "success" }, user = new { user.email, user.fname, user.lname, user.uuid } });
 });
 
-app.MapGet("/t/operator.example/fennodex-customerservice/1.0/customers/me", (HttpRequest request) =>
+app.MapGet("/" + Constants.CustomerAPIUrl, (HttpRequest request) =>
 {
     var user = Caller(request);
     return user == null ? Results.Unauthorized() : Results.Json(new
@@ -94,12 +95,12 @@ app.MapGet("/t/operator.example/fennodex-customerservice/1.0/customers/me", (Htt
     });
 });
 
-app.MapGet("/t/operator.example/fennodex-unifiedproductivity/1.0/productivity/asset/list", (HttpRequest request) =>
+app.MapGet("/" + Constants.assetRetrivalURL, (HttpRequest request) =>
 {
     var user = Caller(request);
     if (user == null)
         return Results.Unauthorized();
-    var customerUid = request.Headers["X-VisionLink-CustomerUid"].ToString();
+    var customerUid = request.Headers[Constants.CustomerUIDHeaderType].ToString();
     if (customerUid == "")
         return Results.BadRequest(new { error = "customer header missing" });
     if (!user.customers.Contains(customerUid))
@@ -107,7 +108,7 @@ app.MapGet("/t/operator.example/fennodex-unifiedproductivity/1.0/productivity/as
     return Results.Json(seed.Customers.First(c => c.uid == customerUid).assets);
 });
 
-app.MapPost("/t/operator.example/fennodex-unifiedproductivity/1.0/productivity/cycleevents/manual", async (HttpRequest request) =>
+app.MapPost("/" + Constants.SyncEventAPIUrl, async (HttpRequest request) =>
 {
     var user = Caller(request);
     if (user == null)
