@@ -134,6 +134,7 @@ namespace LordeTia
                 .getAssetList(customer);
                 
                 progressDialog.Hide();
+                isNetworkAlertDisplayed = false;
                 
                 // A null response counts as a failure and takes the generic error message below.
                 if(taskResponse != null && taskResponse.isSuccessful){
@@ -155,10 +156,9 @@ namespace LordeTia
             // Retries as soon as the alert is dismissed, so each failure shows a new alert and
             // loops until the fetch succeeds. If no customer is selected, fetchAssetList does
             // nothing and the loop ends.
+            // The flag stays set while the list is loading; fetchAssetList clears it once the
+            // answer is in, so OnAppearing starts no second fetch meanwhile.
             fetchAssetList();
-            // Cleared only after fetchAssetList returns at its first await, so while the list is
-            // loading the flag is already false again and OnAppearing may start a second fetch.
-            isNetworkAlertDisplayed = false;
         }
         
         protected override void OnDisappearing()

@@ -149,7 +149,7 @@ namespace LordeTia
 					hasNoSearchData = true;
 					IsListVisible = false;
 				}
-			} else {
+			} else if (FilteredListSource != null) {
 				// Empty search text restores the whole filtered list.
 				AddRangeToCollection (CurrentListSource, FilteredListSource.ToList());
 			}

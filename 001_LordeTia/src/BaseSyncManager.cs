@@ -118,7 +118,7 @@ namespace LordeTia
 		protected void ScheduleRetrySync(int maxAttempts = MaxRetryAttempts, int minRetryIntervalInSeconds = MinRetryInterval)
 		{
 
-			if (retryAttempts <= maxAttempts)
+			if (retryAttempts < maxAttempts)
 			{
 				isRetryScheduled = true;
 				_retrySchedulerCancellationTokenSource = new CancellationTokenSource();

@@ -105,9 +105,12 @@ namespace LordeTia
 		/// </summary>
 		public void DeqeueElementsTillIndex(int index)
 		{
-			if (_queue.Count >= index)
+			lock (_queueLock)
 			{
-				_queue = new Queue<T>(_queue.Skip(index));
+				if (_queue.Count >= index)
+				{
+					_queue = new Queue<T>(_queue.Skip(index));
+				}
 			}
 		}
 	}

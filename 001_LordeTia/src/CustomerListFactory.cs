@@ -15,7 +15,7 @@ namespace LordeTia
 				throw new CustomerRetrievalUnsuccessfulException (CustomerRetrievalUnsuccessfulException.customerRetrievalError);
 			}
 
-			if (customerListResult.customer != null && customerListResult.customer.Count == 0){
+			if (customerListResult.customer == null || customerListResult.customer.Count == 0){
 				throw new CustomerRetrievalUnsuccessfulException (CustomerRetrievalUnsuccessfulException.customerEmptyError);
 			}
 

@@ -124,7 +124,7 @@ namespace LordeTia
                 if (e.Message != null && e.Message.Equals ("no such table: Asset")) {
 					throw new DatabaseException (DatabaseException.TableNotCreated);
 				}
-
+				throw;
 			}catch(NullReferenceException)
 			{
 				throw new DatabaseException (DatabaseException.NullInsertion);

@@ -90,6 +90,8 @@ namespace LordeTia
 
 		public async Task<TaskResponseModel> getAssetList(string customerUid)
 		{
+			hasNetworkFailed = false;
+			errorMessage = null;
 			bool isSuccess = false;
 			new UserDefaultsHandler ().setCustomerSelection (customerUid);
 			AppStateTrackerProxy.onAccountSelected ();
@@ -145,6 +147,8 @@ namespace LordeTia
 		}
 		public async Task<TaskResponseModel> getCustomerList()
 		{
+			hasNetworkFailed = false;
+			errorMessage = null;
 			bool isSuccess = false;
 			CustomerList customerList = await App.fennodexAPIManager.getCustomerList ();
 

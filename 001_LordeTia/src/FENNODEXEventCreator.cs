@@ -13,10 +13,10 @@ namespace LordeTia
         private static readonly string ServerDateTimeFormat = "yyyy-MM-dd'T'HH:mm:ss.ff'Z'";
 
         /// <summary>
-        /// StringConstants.EventDateTimeFormat with its closing Z quoted: unquoted, the parser
-        /// takes it for a second UTC mark beside the offset and fails.
+        /// StringConstants.EventDateTimeFormat, and the same with a closing literal Z, as events
+        /// cached by earlier versions were written.
         /// </summary>
-        private static readonly string EventTimeParseFormat = "yyyy-MM-ddTHH:mm:ss.ffzzz'Z'";
+        private static readonly string[] EventTimeParseFormats = { StringConstants.EventDateTimeFormat, "yyyy-MM-ddTHH:mm:ss.ffzzz'Z'" };
 
         public static List<ServerEvent> GetEventsInServerFormat(List<FENNODEXEvent> events)
         {
@@ -27,7 +27,7 @@ namespace LordeTia
                 {
                     AssetUID = fennodexEvent.AssetUID,
                     EventType = fennodexEvent.EventType,
-                    EventTime = DateTimeOffset.ParseExact(fennodexEvent.EventTime, EventTimeParseFormat, CultureInfo.InvariantCulture)
+                    EventTime = DateTimeOffset.ParseExact(fennodexEvent.EventTime, EventTimeParseFormats, CultureInfo.InvariantCulture, DateTimeStyles.None)
                                               .UtcDateTime.ToString(ServerDateTimeFormat, CultureInfo.InvariantCulture),
                     UserUID = fennodexEvent.UserUID,
                     CustomerUID = fennodexEvent.CustomerUID,

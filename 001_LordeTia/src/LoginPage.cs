@@ -232,7 +232,7 @@ namespace LordeTia
                 }
                 else
                 {
-                    errorMessage = (customerListResponse != null && customerListResponse.message == null) ? AppLanguageResources.unknownErrorMessage : customerListResponse.message;
+                    errorMessage = (customerListResponse == null || customerListResponse.message == null) ? AppLanguageResources.unknownErrorMessage : customerListResponse.message;
                     await DisplayAlert(AppLanguageResources.ErrorTitle, errorMessage, AppLanguageResources.okText);
                 }
             }

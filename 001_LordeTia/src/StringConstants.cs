@@ -87,7 +87,7 @@ namespace LordeTia
         /// "ff" writes two fractional-second digits and "zzz" writes the UTC offset as hours and
         /// minutes.
         /// </summary>
-        public static readonly string EventDateTimeFormat = "yyyy-MM-ddTHH:mm:ss.ffzzzZ";
+        public static readonly string EventDateTimeFormat = "yyyy-MM-ddTHH:mm:ss.ffzzz";
 
     }
 }

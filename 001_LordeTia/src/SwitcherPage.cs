@@ -39,8 +39,8 @@ namespace LordeTia
 		public int currentPageIndex = 0;
 
 		/// <summary>
-		/// Static, so it is shared by every instance; each constructor adds its own handler and
-		/// none is removed.
+		/// Static, so it is shared by every instance; each constructor replaces the handler with
+		/// its own, so only the newest instance takes the tap.
 		/// </summary>
 		public static EventHandler onNextButtonTap { get; set; }
 
@@ -66,7 +66,8 @@ namespace LordeTia
 			{
 
 				// Saves the index of the page being left, even when the same page is set again;
-				// moving from 1 to 2 saves 1, and the constructor's jump away from page 0 saves 0.
+				// moving from 1 to 2 saves 1. The constructor sets the resumed page directly, so
+				// the stored step is kept.
 				if (_currentPage != null)
 				{
 					UserDefaultsHandler handler = new UserDefaultsHandler();   
@@ -123,8 +124,8 @@ namespace LordeTia
 			};
 
 
-			CurrentPage = Pages.ElementAt(((int)initialPage));
-			onNextButtonTap += onNextPage;
+			_currentPage = Pages.ElementAt(((int)initialPage));
+			onNextButtonTap = onNextPage;
 
 		}
 

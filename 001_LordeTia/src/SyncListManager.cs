@@ -69,6 +69,16 @@ namespace LordeTia
                         // checks the token on the next pass.
                         OnSyncQueueProcessingCancelled(e, SyncList);
                     }
+                    catch (Exception)
+                    {
+                        // Any other failure ends this run like a failed batch.
+                        break;
+                    }
+                }
+                else
+                {
+                    // No network: the run ends, and the items wait for the next start.
+                    break;
                 }
             }
             // Cleared on every exit path so the next StartSyncQueueProcessing call is not blocked.

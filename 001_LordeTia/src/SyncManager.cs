@@ -60,6 +60,11 @@ namespace LordeTia
                     // Cancellation ends the whole run; the peeked item is handed to the subclass.
                     break;
                 }
+                catch (Exception)
+                {
+                    // Any other failure ends the run too; the item stays queued.
+                    break;
+                }
             }
             // Cleared on every exit path so the next StartSyncQueueProcessing call is not blocked.
             isSyncInProgress = false;

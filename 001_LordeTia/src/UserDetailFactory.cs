@@ -12,11 +12,11 @@ namespace LordeTia
 
 			UserDetailInfo resultString = JsonConvert.DeserializeObject<UserDetailInfo>(json);
 
-			if (resultString.status != 200) {
+			if (resultString != null && resultString.status != 200) {
 				throw new ResponseUnsuccesfulException ();
 			}
 
-			if (resultString.user == null) {
+			if (resultString == null || resultString.user == null) {
 				throw new UserInformationRetrievalUnsuccessfulException (UserInformationRetrievalUnsuccessfulException.UserInfoError);
 			}
 			return resultString.user;

@@ -26,6 +26,7 @@ namespace LordeTia.Droid
     public class MainActivity : FormsAppCompatActivity
     {
         AlertDialog ExitDialog;
+        DateTimeChangeReceiver dateTimeChangeReceiver;
 
         string AlertTitleKey = "AlertTitle";
         string LocationEnableMessageKey = "LocationEnableMessage";
@@ -60,8 +61,8 @@ namespace LordeTia.Droid
             var filter = new IntentFilter();
             filter.AddAction(Intent.ActionDateChanged);
             filter.AddAction(Intent.ActionTimeChanged);
-            // The receiver is registered on every OnCreate and is never unregistered here.
-            this.RegisterReceiver(new DateTimeChangeReceiver(), filter);
+            // The receiver is registered on every OnCreate and unregistered in OnDestroy.
+            this.RegisterReceiver(dateTimeChangeReceiver = new DateTimeChangeReceiver(), filter);
 
             // The alert is only built when no location provider is available; otherwise start-up
             // goes on without prompting.
@@ -105,6 +106,14 @@ namespace LordeTia.Droid
         private void sendAnalyticEvent(AnalyticsEventConstants.AnalyticsEventAction eventAction, string label)
         {
             AnalyticsEventManager.AnalyticTrackedEvent(this, new AnalyticEventArgs(AnalyticsEventConstants.AnalyticsEventCategory.EventCategoryLocation, eventAction, label));
+        }
+
+        protected override void OnDestroy()
+        {
+            // Released here, so a recreated activity neither doubles them nor keeps this one alive.
+            UnregisterReceiver(dateTimeChangeReceiver);
+            App.ExitApp -= ExitApplication;
+            base.OnDestroy();
         }
 
         protected override void OnResume()

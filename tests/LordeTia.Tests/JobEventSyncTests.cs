@@ -4,13 +4,18 @@ namespace LordeTia.Tests
 {
 	public class JobEventSyncTests
 	{
-		static long CachedEvents(Phone phone)
+		static object Query(Phone phone, string sql)
 		{
 			using var db = new SqliteConnection("Data Source=" + Path.Combine(phone.Home, ".local/share/com.brimeto.FENNODEX/LordeTia.db") + ";Pooling=False");
 			db.Open();
 			var command = db.CreateCommand();
-			command.CommandText = "SELECT COUNT(*) FROM FENNODEXEvent";
-			return (long)command.ExecuteScalar();
+			command.CommandText = sql;
+			return command.ExecuteScalar();
+		}
+
+		static long CachedEvents(Phone phone)
+		{
+			return (long)Query(phone, "SELECT COUNT(*) FROM FENNODEXEvent");
 		}
 
 		[Fact]
@@ -23,6 +28,8 @@ namespace LordeTia.Tests
 			// The Load was accepted and removed; the Dump waits in the cache, even across a restart.
 			Assert.Equal(new[] { "LOAD" }, server.Lines.Where(line => line.StartsWith("EVENT a-ls-at1 ")).Select(line => line.Split(' ')[2]));
 			Assert.Equal(1, CachedEvents(phone));
+			// Its time is a valid ISO 8601 time with the phone's offset.
+			Assert.True(DateTimeOffset.TryParse((string)Query(phone, "SELECT EventTime FROM FENNODEXEvent"), out _));
 
 			phone.Run(server, "network on", "wait 2");
 			Assert.Equal(new[] { "LOAD", "DUMP" }, server.Lines.Where(line => line.StartsWith("EVENT a-ls-at1 ")).Select(line => line.Split(' ')[2]));

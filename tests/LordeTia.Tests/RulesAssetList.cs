@@ -93,6 +93,11 @@ namespace LordeTia.Tests
 			Search("1");
 			Assert.False(vm.hasNoSearchData);
 			Assert.True(vm.IsListVisible);
+
+			// Nothing loaded yet: clearing the search leaves the list empty.
+			var empty = new AssetListViewModel(new DBTansactionHandler());
+			empty.OnSearchTextChanged(null, new TextChangedEventArgs("x", ""));
+			Assert.Empty(empty.CurrentListSource);
 		}
 	}
 }

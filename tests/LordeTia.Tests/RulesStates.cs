@@ -56,6 +56,19 @@ namespace LordeTia.Tests
 		}
 
 		[Fact]
+		public void OnboardingResumeKeepsItsStepAndATapMovesOnlyTheNewestModel()
+		{
+			var prefs = new UserDefaultsHandler();
+			prefs.setOnBoardingState(1);
+			var earlier = new SwitcherPageViewModel(OnBoardingPageEnum.LOAD_PAGE);
+			Assert.Equal(1, prefs.getOnBoardingState());
+
+			var current = new SwitcherPageViewModel(OnBoardingPageEnum.WELCOME_PAGE);
+			SwitcherPageViewModel.onNextButtonTap(null, EventArgs.Empty);
+			Assert.Equal((1, 1), (current.CurrentPage.PageIndex, earlier.CurrentPage.PageIndex));
+		}
+
+		[Fact]
 		public void LoadAndDumpAlternate()
 		{
 			EventContext ctx = AssetStateUtil.DecodeAssetState("LOAD");

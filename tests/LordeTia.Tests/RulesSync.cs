@@ -11,6 +11,9 @@ namespace LordeTia.Tests
 		{
 			public readonly List<List<int>> Batches = new List<List<int>>();
 
+			public bool Online = true;
+			public Action AfterBatch = () => { };
+
 			public Batcher(List<int> items) : base(items) { }
 
 			public void Start() { StartSyncQueueProcessing(); }
@@ -22,10 +25,11 @@ namespace LordeTia.Tests
 			{
 				Batches.Add(batch);
 				DeqeueElements(batch.Count);
+				AfterBatch();
 				return true;
 			}
 
-			protected override bool isNetworkConnected() { return true; }
+			protected override bool isNetworkConnected() { return Online; }
 			protected override void RegisterForConnectivityChanges() { }
 			protected override void OnSyncQueueProcessingCancelled(OperationCanceledException e, List<int> batch) { }
 		}
@@ -38,6 +42,84 @@ namespace LordeTia.Tests
 			Rig.WaitFor(() => !sync.Busy);
 			Assert.Equal(new[] { 100, 100, 50 }, sync.Batches.Select(b => b.Count));
 			Assert.Equal(Enumerable.Range(0, 250), sync.Batches.SelectMany(b => b));
+		}
+
+		class OneByOne : SyncManager<int>
+		{
+			public readonly List<int> Sent = new List<int>();
+			public bool FailNext;
+
+			public OneByOne(List<int> items) : base(items) { }
+
+			public void Start() { StartSyncQueueProcessing(); }
+			public bool Busy { get { return isSyncInProgress; } }
+
+			protected override void PerformSyncOperation(int item, CancellationToken token)
+			{
+				if (FailNext)
+				{
+					FailNext = false;
+					throw new InvalidOperationException("server error");
+				}
+				Sent.Add(DeqeueSyncObject());
+			}
+
+			protected override bool isNetworkConnected() { return true; }
+			protected override void RegisterForConnectivityChanges() { }
+			protected override void OnSyncQueueProcessingCancelled(OperationCanceledException e, int item) { }
+		}
+
+		[Fact]
+		public void ARunEndedByNetworkLossOrAnErrorLetsTheNextStartSendTheRest()
+		{
+			var batches = new Batcher(Enumerable.Range(0, 150).ToList());
+			batches.AfterBatch = () => batches.Online = false;
+			batches.Start();
+			Rig.WaitFor(() => !batches.Busy);
+			batches.Online = true;
+			batches.Start();
+			Rig.WaitFor(() => !batches.Busy);
+			Assert.Equal(new[] { 100, 50 }, batches.Batches.Select(b => b.Count));
+
+			var single = new OneByOne(new List<int> { 1, 2 }) { FailNext = true };
+			single.Start();
+			Rig.WaitFor(() => !single.Busy);
+			Assert.Empty(single.Sent);
+			single.Start();
+			Rig.WaitFor(() => !single.Busy);
+			Assert.Equal(new[] { 1, 2 }, single.Sent);
+		}
+
+		[Fact]
+		public void ItemsAddedWhileASentBatchIsRemovedAreKept()
+		{
+			var queue = new ConcurrentQueueHandler<int>();
+			bool adding = true;
+			int removed = 0;
+			var started = new ManualResetEventSlim();
+			// As the sync does: peek a batch of at most a hundred, then remove that many.
+			var sender = Task.Run(() =>
+			{
+				started.Set();
+				while (Volatile.Read(ref adding) || queue.HasAnyMoreItems())
+				{
+					var batch = queue.PeekAllTillIndex(100);
+					if (batch != null)
+					{
+						queue.DeqeueElementsTillIndex(batch.Count);
+						removed += batch.Count;
+					}
+				}
+			});
+			started.Wait();
+			for (int i = 0; i < 200_000; i++)
+			{
+				queue.AddItem(i);
+				Thread.SpinWait(20);
+			}
+			Volatile.Write(ref adding, false);
+			sender.Wait();
+			Assert.Equal(200_000, removed);
 		}
 
 		[Fact]

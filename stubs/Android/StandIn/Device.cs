@@ -206,6 +206,12 @@ namespace Android.StandIn
 				registrations.Add(new Registration { Context = context, Receiver = receiver, Filter = filter });
 		}
 
+		internal static void Unregister(Context context, BroadcastReceiver receiver)
+		{
+			lock (gate)
+				registrations.RemoveAll(r => r.Context == context && r.Receiver == receiver);
+		}
+
 		// An activity that goes away takes the receivers it registered with it.
 		internal static void UnregisterAll(Context context)
 		{

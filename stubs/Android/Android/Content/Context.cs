@@ -40,6 +40,11 @@ namespace Android.Content
 			return null;
 		}
 
+		public void UnregisterReceiver(BroadcastReceiver receiver)
+		{
+			Device.Unregister(this, receiver);
+		}
+
 		// An action names a system screen (e.g. the location settings): the person sees it open.
 		public void StartActivity(Intent intent)
 		{
