@@ -24,7 +24,7 @@ namespace LordeTia.Droid
         public CultureInfo GetCurrentCultureInfo()
         {
             // Before any SetLocale call, falls back to the default language code.
-            return (currentCultureInfo) !=null ? currentCultureInfo : new CultureInfo(StringConstants.DefaultLangCode);
+            return currentCultureInfo != null ? currentCultureInfo : new CultureInfo(StringConstants.DefaultLangCode);
         }
     }
 }

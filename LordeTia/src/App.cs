@@ -57,10 +57,10 @@ namespace LordeTia
         public void ShowDefaultPage()
         {
 			int onBoardingState = 0;
-            UserDefaultsHandler prefs = null;
+            UserDefaultsHandler prefs = new UserDefaultsHandler();
             // Onboarding resumes at its saved step until it is marked complete. After that, the
             // page comes from AppStateTrackerProxy inside the green navigation bar.
-            if (!(prefs = new UserDefaultsHandler()).IsOnBoardingComplete())
+            if (!prefs.IsOnBoardingComplete())
             {
 				onBoardingState = prefs.getOnBoardingState();
                 // A negative saved step is clamped to 0, so onboarding restarts from its first

@@ -78,7 +78,7 @@ namespace LordeTia
 			// stack handlers.
 			App.OnResuming += ResetCycleCountInUI;
             
-            OnCancelInLogout += (RemoveLogoutOnCancel);
+            OnCancelInLogout += RemoveLogoutOnCancel;
             
             AssetSearchBar.TextChanged += viewModel.OnSearchTextChanged;
 
@@ -96,7 +96,7 @@ namespace LordeTia
                 INetworkConnectivity networkInterface = DependencyService.Get<INetworkConnectivity>();
                 if(!isNetworkAlertDisplayed)
                 {
-                    if(!(networkInterface.isNetworkConnected())) {
+                    if(!networkInterface.isNetworkConnected()) {
                         displayNetworkErrorDialogAndRetry(AppLanguageResources.networkUnavailableMessage);
                     }
                     else
@@ -167,7 +167,7 @@ namespace LordeTia
             
             App.OnResuming -= ResetCycleCountInUI;
             
-            OnCancelInLogout -= (RemoveLogoutOnCancel);
+            OnCancelInLogout -= RemoveLogoutOnCancel;
             
             AssetSearchBar.TextChanged -= viewModel.OnSearchTextChanged;
             

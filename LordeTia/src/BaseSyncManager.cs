@@ -155,7 +155,7 @@ namespace LordeTia
 		{
 			try
 			{
-				await Task.Delay((int)(TimeSpan.FromSeconds(retrySeconds).TotalMilliseconds), 
+				await Task.Delay(TimeSpan.FromSeconds(retrySeconds), 
 					_retrySchedulerCancellationTokenSource.Token);
 
 				// Rechecked after the delay so a reset during the wait skips the retry.

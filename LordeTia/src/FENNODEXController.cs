@@ -28,7 +28,7 @@ namespace LordeTia
 			 * counts upon resume.
 			 */
 			App.OnResuming += ResetCycleCount;
-			(EventGenerator.getInstance ()).OnEventGeneration += SyncEvents;
+			EventGenerator.getInstance ().OnEventGeneration += SyncEvents;
 
 			MessagingCenter.Subscribe<RestService.VSSAPIManager, String>(this, StringConstants.errorTitle, (sender, values) => {
                 errorMessage = values;
@@ -59,9 +59,9 @@ namespace LordeTia
 			bool isSuccess = false;
 			UserDetail userDetails = await App.fennodexAPIManager.getUserDetails (email, password);
 
-			if ((userDetails) != null) {
+			if (userDetails != null) {
 				ClearIfUserDetailsExist ();
-				transactionHandler.AddUserDetail ((userDetails));
+				transactionHandler.AddUserDetail (userDetails);
 				isSuccess = true;
 				errorMessage = null;
 			} else
@@ -196,7 +196,6 @@ namespace LordeTia
 
 		private void SyncEvents(object sender, FENNODEXEventArgument eventArg)
 		{
-			var jsonString = Newtonsoft.Json.JsonConvert.SerializeObject (eventArg.eventGenerated);
 			transactionHandler.CacheEvent (eventArg.eventGenerated);
 		}
 

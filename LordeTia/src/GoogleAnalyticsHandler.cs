@@ -12,9 +12,7 @@ namespace LordeTia
         {
             // Tracking and app ids come from the platform-specific IGAService.
             Plugin.GoogleAnalytics.GoogleAnalytics.Current.Config.TrackingId = DependencyService.Get<IGAService>().GetTrackingID();
-            String analyticAPPId = DependencyService.Get<IGAService>().GetAppID();
-
-            Plugin.GoogleAnalytics.GoogleAnalytics.Current.Config.AppId = analyticAPPId;
+            Plugin.GoogleAnalytics.GoogleAnalytics.Current.Config.AppId = DependencyService.Get<IGAService>().GetAppID();
             Plugin.GoogleAnalytics.GoogleAnalytics.Current.Config.AppName = StringConstants.appName;
             Plugin.GoogleAnalytics.GoogleAnalytics.Current.Config.AppVersion = "1.0";
             Plugin.GoogleAnalytics.GoogleAnalytics.Current.Config.AutoTrackNetworkConnectivity = true;

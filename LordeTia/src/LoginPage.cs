@@ -194,7 +194,7 @@ namespace LordeTia
                 dialog.Show();
 
                 // The email is trimmed but the password is sent exactly as typed.
-                loginResponseModel = await FENNODEXController.getInstance().login(emailStr.Trim(), pwdStr) as TaskResponseModel;
+                loginResponseModel = await FENNODEXController.getInstance().login(emailStr.Trim(), pwdStr);
                 dialog.Hide();
             }
 
@@ -209,7 +209,7 @@ namespace LordeTia
                 IProgressDialog dialog = DependencyService.Get<IProgressDialog>(DependencyFetchTarget.GlobalInstance);
                 dialog.Init(AppLanguageResources.customerInformationRetrieval);
                 dialog.Show();
-                TaskResponseModel customerListResponse = await FENNODEXController.getInstance().getCustomerList() as TaskResponseModel;
+                TaskResponseModel customerListResponse = await FENNODEXController.getInstance().getCustomerList();
                 dialog.Hide();
 
             UserDefaultsHandler prefs = new UserDefaultsHandler();
@@ -276,7 +276,7 @@ namespace LordeTia
             IProgressDialog dialog = DependencyService.Get<IProgressDialog>(DependencyFetchTarget.GlobalInstance);
             dialog.Init(AppLanguageResources.AssetRetrieval);
             dialog.Show();
-            assetListResponse = await FENNODEXController.getInstance().getAssetList(customerUID) as TaskResponseModel;
+            assetListResponse = await FENNODEXController.getInstance().getAssetList(customerUID);
 
             dialog.Hide();
             // An alert is shown only for a non-null, unsuccessful response. The asset list page is

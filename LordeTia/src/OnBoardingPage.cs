@@ -14,7 +14,7 @@ namespace LordeTia
 		{
 			// The number is cast without a range check and later used as an index into the three
 			// pages, so it must be 0 to 2 or construction throws.
-			viewModel = new SwitcherPageViewModel((OnBoardingPageEnum)Enum.ToObject(typeof(OnBoardingPageEnum), pagetobeDisplayed));
+			viewModel = new SwitcherPageViewModel((OnBoardingPageEnum)pagetobeDisplayed);
 			//Set Context
 			BindingContext = viewModel;
 			//Create the relative layout

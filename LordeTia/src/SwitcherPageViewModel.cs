@@ -71,7 +71,7 @@ namespace LordeTia
 				if (_currentPage != null)
 				{
 					UserDefaultsHandler handler = new UserDefaultsHandler();   
-					handler.setOnBoardingState((int)_currentPage.PageIndex);
+					handler.setOnBoardingState(_currentPage.PageIndex);
 				}
 
 				SetObservableProperty(ref _currentPage, value);
@@ -124,7 +124,7 @@ namespace LordeTia
 			};
 
 
-			_currentPage = Pages.ElementAt(((int)initialPage));
+			_currentPage = Pages.ElementAt((int)initialPage);
 			onNextButtonTap = onNextPage;
 
 		}
@@ -140,7 +140,7 @@ namespace LordeTia
 				App.ApplicationInstance.ShowDefaultPage();
 			}else{
 				UserDefaultsHandler handler = new UserDefaultsHandler();   
-				handler.setOnBoardingState((int)_currentPage.PageIndex);
+				handler.setOnBoardingState(_currentPage.PageIndex);
 				CurrentPage = Pages.ElementAt(CurrentPage.GetNextStateIndex);
 			}
 		}

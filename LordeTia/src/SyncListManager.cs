@@ -54,8 +54,7 @@ namespace LordeTia
                     try
                     {
                         CheckIfTaskCancellationRequested();
-                        var result = await PerformSyncOperationForList(SyncList, _cancellationTokenSource.Token);
-                        if (!result)
+                        if (!await PerformSyncOperationForList(SyncList, _cancellationTokenSource.Token))
                         {
                             // A failed batch ends this run, so the items stay queued for a later
                             // start or retry.

@@ -14,7 +14,6 @@ namespace LordeTia
 
         public static Boolean AcquireNonAwaitTapLock(this ITapLock obj)
         {
-            var tapLock = obj.TapLockVars;
             // Grants only when more than 3 seconds have passed since the last granted tap. The
             // first call always grants because of MinValue.
             var hasTapped = _lastSuccessfulTappedTime.AddSeconds(TAP_LOCK_SECS) < DateTime.Now;

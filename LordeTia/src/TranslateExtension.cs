@@ -34,8 +34,7 @@ namespace LordeTia
 				return "";
 
 			var resmgr = new ResourceManager(ResourceId, typeof(TranslateExtension).GetTypeInfo().Assembly);
-			var translation = resmgr.GetString(Text, ci);
-			return translation;
+			return resmgr.GetString(Text, ci);
 		}
 	}
 }

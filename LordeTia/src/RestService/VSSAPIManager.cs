@@ -26,9 +26,7 @@ namespace LordeTia.RestService
             UserDetail userDetail = null;
             try
             {
-                var response = await restService.getUserDetails(email, password);
-                
-                userDetail = response;
+                userDetail = await restService.getUserDetails(email, password);
                 if(userDetail != null && userDetail.expires_in != null)
                 {
                     // Only the expiry is stored here; the user detail itself is not saved by this
@@ -54,8 +52,7 @@ namespace LordeTia.RestService
                 string accessToken = await GetValidAccessToken();
                 if(accessToken != null)
                 {
-                    var response = await restService.getCustomerList(accessToken);
-                    customerList = response; 
+                    customerList = await restService.getCustomerList(accessToken);
                 } else
                 {
                     // Routed to the catch below, where handleExceptions swaps it for the default
@@ -104,8 +101,7 @@ namespace LordeTia.RestService
                 string accessToken = await GetValidAccessToken();
                 if (accessToken != null)
                 {
-                    var response = await restService.getAssetList(customerUid, accessToken);
-                    assetList = response;
+                    assetList = await restService.getAssetList(customerUid, accessToken);
                 }
                 else
                 {
@@ -132,8 +128,7 @@ namespace LordeTia.RestService
                 userDetail = new DBTansactionHandler().GetUserDetail();
                 if(userDetail != null)
                 { 
-                    var response = await restService.getAccessTokenFromRefreshToken(userDetail);
-                    userDetail = response;
+                    userDetail = await restService.getAccessTokenFromRefreshToken(userDetail);
 
                     if (userDetail != null && userDetail.expires_in != null)
                     {
@@ -162,8 +157,7 @@ namespace LordeTia.RestService
             string accessToken = await GetValidAccessToken();
             if(accessToken != null)
             {
-                var response = await restService.sendEventToServer(json, accessToken);
-                isSuccess = response;
+                isSuccess = await restService.sendEventToServer(json, accessToken);
             } else
             {
                 throw new AccessTokenRetrievalException();
@@ -185,11 +179,10 @@ namespace LordeTia.RestService
                 DateTime accesTokenExpiry = userDefaults.GetAccessTokenExpiry();
                 // The 60 second margin refreshes a token that would expire mid-request; an expiry
                 // 30 seconds away counts as invalid.
-                isTokenValid = accesTokenExpiry.CompareTo(DateTime.Now.AddSeconds(60)) > 0 ? true : false; //compare expiring in 1 minutes
+                isTokenValid = accesTokenExpiry.CompareTo(DateTime.Now.AddSeconds(60)) > 0; //compare expiring in 1 minutes
                 if(!isTokenValid)
                 {
-                    var response = await GetNewAccessToken();
-                    isTokenValid = response != null ? true : false;
+                    isTokenValid = await GetNewAccessToken() != null;
                 }
 
             } catch (KeyNotFoundException e)
@@ -240,8 +233,7 @@ namespace LordeTia.RestService
             string accessToken = null;
 
             // The refresh must finish before the read below, or a stale token would come back.
-            var response = await CheckAndHandleAccessTokenExpiry(); //check and save as in preference or refresh and save in db
-            if (response)
+            if (await CheckAndHandleAccessTokenExpiry()) //check and save as in preference or refresh and save in db
             {
                 //Now retrieve from db
                 UserDetail userDetail = new DBTansactionHandler().GetUserDetail();
