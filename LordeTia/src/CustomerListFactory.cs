@@ -11,7 +11,7 @@ namespace LordeTia
 				throw new NullJsonResponseException (NullJsonResponseException.error);
 			}
 			CustomerList customerListResult = JsonConvert.DeserializeObject<CustomerList>(json);
-			if (customerListResult.status != 200) {
+			if (customerListResult.status != (int)StatusCode.SUCCESSS) {
 				throw new CustomerRetrievalUnsuccessfulException (CustomerRetrievalUnsuccessfulException.customerRetrievalError);
 			}
 

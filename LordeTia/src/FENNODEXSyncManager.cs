@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using Plugin.Connectivity;
@@ -90,19 +91,19 @@ namespace LordeTia
 					OnEventSuccessfulSync(peekedSyncQueue);
 				}
 			}
-			catch (FENNODEXOperatorAppException module)
+			catch (FENNODEXOperatorAppException e)
 			{
 				// Offline: stop without scheduling a retry, since the connectivity handler
 				// restarts processing when the network returns.
-				if (module is NetworkUnAvailableException)
+				if (e is NetworkUnAvailableException)
 				{
 					CancelProcessing();
 				}
-				else if (module is ResponseUnsuccesfulException && (int)((ResponseUnsuccesfulException)module).statusCode == 400)
+				else if (e is ResponseUnsuccesfulException && ((ResponseUnsuccesfulException)e).statusCode == HttpStatusCode.BadRequest)
 				{
 					OnEventSuccessfulSync(peekedSyncQueue);
 				}
-				else if (module is ResponseUnsuccesfulException || module is AccessTokenRetrievalException)
+				else if (e is ResponseUnsuccesfulException || e is AccessTokenRetrievalException)
 				{
 					CancelProcessing();
 					ScheduleRetrySync();

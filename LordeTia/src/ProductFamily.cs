@@ -15,7 +15,7 @@ namespace LordeTia
 		public int AssetType { 
 			get { return (int)ProductType; } 
 			set { 
-				if(value == 0)
+				if(value == (int)ProductTypeEnum.LOADONLY)
 				{
 					ProductType = ProductTypeEnum.LOADONLY;
 				}

@@ -132,9 +132,9 @@ namespace LordeTia
 
 		public void onNextPage(object sender, EventArgs e)
 		{
-			// Page 2 is the last one; its GetNextStateIndex points to itself, so this branch
+			// The dump page is the last one; its GetNextStateIndex points to itself, so this branch
 			// finishes instead of advancing.
-			if(CurrentPage.PageIndex == 2){
+			if(CurrentPage.PageIndex == (int)OnBoardingPageEnum.DUMP_PAGE){
 				UserDefaultsHandler handler = new UserDefaultsHandler();   
 				handler.setOnBoardingComplete();
 				App.ApplicationInstance.ShowDefaultPage();

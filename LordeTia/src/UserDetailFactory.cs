@@ -10,16 +10,16 @@ namespace LordeTia
 				throw new NullJsonResponseException (NullJsonResponseException.error);
 			}
 
-			UserDetailInfo resultString = JsonConvert.DeserializeObject<UserDetailInfo>(json);
+			UserDetailInfo userDetailInfo = JsonConvert.DeserializeObject<UserDetailInfo>(json);
 
-			if (resultString != null && resultString.status != 200) {
+			if (userDetailInfo != null && userDetailInfo.status != (int)StatusCode.SUCCESSS) {
 				throw new ResponseUnsuccesfulException ();
 			}
 
-			if (resultString == null || resultString.user == null) {
+			if (userDetailInfo == null || userDetailInfo.user == null) {
 				throw new UserInformationRetrievalUnsuccessfulException (UserInformationRetrievalUnsuccessfulException.UserInfoError);
 			}
-			return resultString.user;
+			return userDetailInfo.user;
 		}
 
 		public static UserDetail getAccessToken(string json)
