@@ -39,14 +39,14 @@ namespace LordeTia
 
         public void InitPageDisableLayout()
         {
-            var TapGestureRecognizer = new TapGestureRecognizer();
+            var tapGestureRecognizer = new TapGestureRecognizer();
             // Hides both together so the overlay is never left blocking the page without a menu.
-            TapGestureRecognizer.Tapped += (sender, e) =>
+            tapGestureRecognizer.Tapped += (sender, e) =>
             {
                 PageDisableLayout.IsVisible = false;
                 LogoutMenu.IsVisible = false;
             };
-            PageDisableLayout.GestureRecognizers.Add(TapGestureRecognizer);
+            PageDisableLayout.GestureRecognizers.Add(tapGestureRecognizer);
         }
 
         protected override void OnAppearing()

@@ -18,10 +18,10 @@ namespace LordeTia
 		/// by all screens.
 		/// </summary>
 		public static string getActivePageEventToSend(string name){	
-			Dictionary<string,string> analyzedScreenEventToSend = AnalyticScreenConstants.GetAnalyticScreenNameMapper(); 
+			Dictionary<string,string> screenNameMapper = AnalyticScreenConstants.GetAnalyticScreenNameMapper(); 
 			string analyticScreenName = null;
 
-			if (!isDuplicateScreenEvent() && analyzedScreenEventToSend != null && analyzedScreenEventToSend.ContainsKey (name) &&  analyzedScreenEventToSend.TryGetValue (name, out analyticScreenName)) {
+			if (!isDuplicateScreenEvent() && screenNameMapper != null && screenNameMapper.ContainsKey (name) &&  screenNameMapper.TryGetValue (name, out analyticScreenName)) {
 				_lastSuccessfulScreenEventSentTime =  DateTime.Now;
 			}
 			return analyticScreenName;

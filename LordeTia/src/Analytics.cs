@@ -157,10 +157,10 @@ namespace LordeTia
         {
             AnalyticEvent analyticEvent = new AnalyticEvent();
 
-            String category_MAP = null;
+            String categoryMappedValue = null;
             // An unmapped category leaves EventCategory null instead of throwing.
-            AnalyticsEventConstants.getAnalyticsEventCategoryMapping().TryGetValue((int)category, out category_MAP);
-            analyticEvent.EventCategory = category_MAP;
+            AnalyticsEventConstants.getAnalyticsEventCategoryMapping().TryGetValue((int)category, out categoryMappedValue);
+            analyticEvent.EventCategory = categoryMappedValue;
 
             String actionMappedValue = null;
             AnalyticsEventConstants.getAnalyticsEventActionMapping().TryGetValue((int)action , out actionMappedValue);

@@ -92,9 +92,9 @@ namespace LordeTia
 					// Type names have spaces replaced by underscores before translation. The
 					// selected family must therefore match the translated text, not the raw type
 					// name.
-					var unfilteredList = AllAssetList.Where (assets => SelectedProductFamily.Equals (LanguageTranslatorHelper.GetTranslatedStringForCurrentLocale(assets.AssetDetail.AssetTypeName.Replace (" ", "_"))));
-					if (unfilteredList != null) {
-						FilteredListSource = new List<AssetListModel> (unfilteredList);
+					var familyAssetList = AllAssetList.Where (asset => SelectedProductFamily.Equals (LanguageTranslatorHelper.GetTranslatedStringForCurrentLocale(asset.AssetDetail.AssetTypeName.Replace (" ", "_"))));
+					if (familyAssetList != null) {
+						FilteredListSource = new List<AssetListModel> (familyAssetList);
 					}
 					CurrentListSource = new ObservableCollection<AssetListModel> (FilteredListSource.Select (assetmodel => new AssetListModel(assetmodel)).ToList());
 				}	

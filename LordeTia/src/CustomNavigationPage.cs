@@ -7,11 +7,11 @@ namespace LordeTia
     /// </summary>
     public class CustomNavigationPage : NavigationPage
     {
-        public CustomNavigationPage(Page ContentPage) : base(ContentPage)
+        public CustomNavigationPage(Page rootPage) : base(rootPage)
         {
-            this.Popped += (object sender, NavigationEventArgs navigationEvntAgr) =>
+            this.Popped += (object sender, NavigationEventArgs navigationEventArgs) =>
             {
-                if(navigationEvntAgr.Page.GetType() ==  typeof(AssetListPage))
+                if(navigationEventArgs.Page.GetType() ==  typeof(AssetListPage))
                 {
                     AppStateTrackerProxy.SetPrevState();
                 }
